@@ -1,0 +1,7 @@
+/// <summary>
+/// Sound effects that the menu can play.
+/// </summary>
+public enum Effects{
+    click,
+    death
+}
