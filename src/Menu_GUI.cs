@@ -805,13 +805,13 @@ public class Menu_GUI : MonoBehaviour
     Color target = Color.black;
     if (Global.current_track == TRACK.SUPERLUMINAL)
     {
-      whichScore = Global.hyper_mode ? Keys.hyper : Keys.best;
+      whichScore = Global.hyper_mode ? Keys.hyper_best : Keys.best;
       target = Color.red;
       active_gui_score(true);
     }
     else if (Global.current_track == TRACK.MAELSTROM)
     {
-      whichScore = Global.hyper_mode ? Keys.hyper2 : Keys.best2;
+      whichScore = Global.hyper_mode ? Keys.hyper_best2 : Keys.best2;
       active_gui_score(true);
       target = TunnelRotation.randomColor();
     }

@@ -207,6 +207,7 @@ public class Tunnel : MonoBehaviour {
         Global.array_index = 0;
         Global.after_delay = 0;
         Global.lunghezza_curva = 0;
+        Global.is_rotating = false;
         Move.morte = false;
     }
 }
