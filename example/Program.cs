@@ -57,7 +57,7 @@ public static class Session {
 
 	/// <summary>A button label as the user reads it: tags removed, lines joined by single spaces.</summary>
 	public static string Label(string text) {
-		string plain = Regex.Replace(text, "<[^>]*>", "");
+		string plain = Regex.Replace(text, "</?[a-z]+(=[^>]*)?>", "");
 		return string.Join(" ", plain.Split('\n').Select(s => s.Trim()).Where(s => s.Length > 0));
 	}
 

@@ -39,6 +39,19 @@ public static class Play {
 		return screen;
 	}
 
+	/// <summary>Saves the record values through the game's own SecurePlayerPrefs, then starts the program again.</summary>
+	public static string Saved(params (Keys key, int value)[] values) {
+		foreach (var v in values) SecurePlayerPrefs.SetInt(v.key, v.value);
+		SecurePlayerPrefs.WriteChannel();
+		return Start(Global.web, keep_prefs: true);
+	}
+
+	/// <summary>n frames in which hits and the ring check are ignored, as during a turn of the tunnel.</summary>
+	public static void Unhurt(int n) {
+		for (int i = 0; i < n; i++) { Global.is_rotating = true; Host.Frame(); }
+		Global.is_rotating = false;
+	}
+
 	/// <summary>Frames until the post-run menu shows, at most n.</summary>
 	public static string UntilDeath(int n = 6000) {
 		for (int i = 0; i < n && !Menu_GUI.end_death_animation; i++) Host.Frame();
