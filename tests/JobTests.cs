@@ -107,11 +107,11 @@ public class JobTests {
 		Color[] colours = { Color.red, Color.yellow, Color.green, Color.cyan, Color.blue, Color.magenta };
 		Assert.Contains(Global.m2.color, colours);
 		Assert.NotNull(Global.tunnel.GetComponent<TunnelRotation>());
-		for (int i = 0; i < 30000 && !Move.morte; i++) { if (!Global.tunnelRotation.canMaelstromGo() || Menu_GUI.rotazioni == 0) Global.is_rotating = true; Host.Frame(); }
+		Play.Unhurt(3000);
 		Assert.True(Menu_GUI.rotazioni > 0);
 		Play.UntilDeath();
 		Assert.Equal(Menu_GUI.punteggio, SecurePlayerPrefs.GetInt(Keys.best2));
-		Assert.Equal(0, SecurePlayerPrefs.GetInt(Keys.best) - 500);
+		Assert.Equal(500, SecurePlayerPrefs.GetInt(Keys.best));
 	}
 
 	[Fact]

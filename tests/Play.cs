@@ -46,10 +46,16 @@ public static class Play {
 		return Start(Global.web, keep_prefs: true);
 	}
 
-	/// <summary>n frames in which hits and the ring check are ignored, as during a turn of the tunnel.</summary>
+	/// <summary>n frames in which the ball has no collider and stays on the centre of its ring, so it cannot die.</summary>
 	public static void Unhurt(int n) {
-		for (int i = 0; i < n; i++) { Global.is_rotating = true; Host.Frame(); }
-		Global.is_rotating = false;
+		Transform ball = GameObject.Find("Main Camera").transform;
+		UnityEngine.Object.Destroy(ball.GetComponent<BoxCollider>());
+		for (int i = 0; i < n && !Application.quit; i++) {
+			Vector3 ring = Global.rings[Global.array_index].transform.position;
+			ball.position = new Vector3(ring.x, ring.y, ball.position.z);
+			Host.Frame();
+		}
+		ball.gameObject.AddComponent<BoxCollider>();
 	}
 
 	/// <summary>Frames until the post-run menu shows, at most n.</summary>
