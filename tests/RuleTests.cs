@@ -177,7 +177,7 @@ public class RuleTests {
 		LinearTranslation[] later = { cube.AddComponent<LinearTranslation>(), cube.AddComponent<LinearTranslation>() };
 		foreach (LinearTranslation l in later) l.setup(11);
 		Assert.Equal(11, Steps(() => (cube.transform.localPosition - start).magnitude > 0));
-		Assert.DoesNotContain(later[1], PoolList());
+		Assert.Empty(PoolList().Intersect(later.Append(slide)));
 		Play.Unhurt(90);
 		Assert.Equal(10f, (cube.transform.localPosition - start).magnitude, 3);
 		Steps(() => !cube.activeSelf);
