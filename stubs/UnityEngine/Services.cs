@@ -30,11 +30,8 @@ namespace UnityEngine {
 	public static class Random {
 		static System.Random generator = new System.Random(0);
 		public static int seed { set { generator = new System.Random(value); } }
-		public static float value { get { return (float)generator.NextDouble(); } }
 		/// <summary>An int from min up to max, max left out.</summary>
 		public static int Range(int min, int max) { return max <= min ? min : min + generator.Next(max - min); }
-		/// <summary>A float from min to max, both in.</summary>
-		public static float Range(float min, float max) { return min + (max - min) * (float)(generator.Next((1 << 24) + 1) / (double)(1 << 24)); }
 	}
 
 	public static class Application {
