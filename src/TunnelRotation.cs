@@ -29,12 +29,9 @@ public class TunnelRotation : MonoBehaviour {
 	private static Color[] colori = { Color.red, Color.yellow, Color.green, Color.cyan, Color.blue, Color.magenta };
 
 	// n is the reserve count that the Tunnel hands on; the turns carry the reserve cubes with the
-	// rings, so they need no count of them
+	// rings, so they need no count of them: ring steps are counted from here
 	public void setup(int n) {
-		coda.Clear();
-		giro = null;
 		ultimo_indice = Global.array_index;
-		Global.is_rotating = false;
 	}
 
 	public void addRotationInQueue(int d) {
