@@ -7,7 +7,7 @@ using Xunit;
 /// <summary>The rules, branches and error paths that the jobs rest on.</summary>
 public class RuleTests {
 	static GameObject Ring(int i) { return new Scaletta().getRing(i); }
-	static int Pool() { int n = 0; for (BaseAnimation a = BaseAnimation.first_of_pool; a; a = a.next_animation_pointer) n++; return n; }
+	static int Pool() { return PoolList().Length; }
 	static GameObject[] Reserve() { return (GameObject[])typeof(AbstractObstacle).GetField("cubi_di_riserva", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null); }
 	static bool Walls(GameObject ring) { return Enumerable.Range(0, 8).All(i => ring.transform.GetChild(i).gameObject.activeSelf); }
 	static void Run(string track) { Play.Run("click PLAY", "click TOUCH", "click " + track, "frames 40"); }
