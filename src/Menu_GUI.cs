@@ -509,9 +509,9 @@ public class Menu_GUI : MonoBehaviour
                 Ad_Mob.ShowTheBanner();
                 fade.SetActive(true);
                 fade.guiTexture.color = new Color(0, 0, 0, 0);
-                // The stored input setting has one more option on mobile (0 asks every time). On
-                // the web, 0 and 1 both mean touch, so values map down by one compared with
-                // mobile.
+                // The stored input setting has one more option on mobile (0 asks every time), so
+                // mobile values map down by one. On the web, 0 (arrows) and 1 (WASD) map straight
+                // through.
                 switch (SecurePlayerPrefs.GetInt(Keys.input))
                 {
                   case 0:

@@ -165,7 +165,7 @@ public class Settings_GUI : MonoBehaviour {
 				}
 			
             	// Tap bands are screen-height fractions matching the rows at 0.74, 0.6, 0.46 and
-            	// 0.32; neighbouring bands overlap by 0.01.
+            	// 0.32; neighbouring bands meet without overlapping, so one tap changes one setting.
             	if(Input.mousePosition.x > Screen.width * 0.7f) {
 					if(Input.mousePosition.y < Screen.height * 0.8f) {
 						if(Input.mousePosition.y > Screen.height * 0.65f) {	
@@ -189,7 +189,7 @@ public class Settings_GUI : MonoBehaviour {
 				}
 				
 				if(Input.mousePosition.x > Screen.width * 0.7f) {
-					if(Input.mousePosition.y < Screen.height * 0.66f) {
+					if(Input.mousePosition.y < Screen.height * 0.65f) {
 						if(Input.mousePosition.y > Screen.height * 0.51f) {
 							AudioManager.PlayEffect(Effects.click);
                         	if(!volume_status) {
@@ -208,7 +208,7 @@ public class Settings_GUI : MonoBehaviour {
 				}
 				
 				if(Input.mousePosition.x > Screen.width * 0.7f) {
-					if(Input.mousePosition.y < Screen.height * 0.52f) {
+					if(Input.mousePosition.y < Screen.height * 0.51f) {
 						if(Input.mousePosition.y > Screen.height * 0.37) {
 							AudioManager.PlayEffect(Effects.click);
 							
@@ -237,7 +237,7 @@ public class Settings_GUI : MonoBehaviour {
 				}
 				
 				if(Input.mousePosition.x > Screen.width * 0.7f) {
-					if(Input.mousePosition.y < Screen.height * 0.38f) {
+					if(Input.mousePosition.y < Screen.height * 0.37f) {
 						if(Input.mousePosition.y > Screen.height * 0.23f) {
 							AudioManager.PlayEffect(Effects.click);
 							
