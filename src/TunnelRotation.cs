@@ -89,9 +89,8 @@ public class TunnelRotation : MonoBehaviour {
 		float segno = giro.quarti > 0 ? 1f : -1f;
 		Quaternion r = Quaternion.AngleAxis(segno * angolo, Vector3.forward);
 		if(angolo >= angolo_finale) {
-			// the last step lands exactly on the quarter turn
+			// the last step lands exactly on the quarter turn: r is already the whole turn
 			quarti_fatti = ((quarti_fatti + giro.quarti) % 4 + 4) % 4;
-			r = Quaternion.AngleAxis(90f * giro.quarti, Vector3.forward);
 			transform.rotation = Quaternion.AngleAxis(90f * quarti_fatti, Vector3.forward);
 			giro = null;
 			Global.is_rotating = false;
