@@ -30,12 +30,12 @@ public class Colonna_Che_Sporge : AbstractObstacle {
 		
 		GameObject g = getRing(0);
 		g.GetComponent<Ring>().reset_children_positions();
-		GameObject[] rings = new GameObject[2];
+		GameObject[] cubi = new GameObject[2];
 		
 		for(int zz = 0; zz < 2; zz++){
-			rings[zz] = g.transform.GetChild(d * 2 + zz).gameObject;
-			rings[zz].AddComponent<LinearTranslation>();
-			LinearTranslation lin_trans = rings[zz].GetComponent<LinearTranslation>();
+			cubi[zz] = g.transform.GetChild(d * 2 + zz).gameObject;
+			cubi[zz].AddComponent<LinearTranslation>();
+			LinearTranslation lin_trans = cubi[zz].GetComponent<LinearTranslation>();
 			lin_trans.direction = direzione;
 			// Both cubes of the side slide 10 units outward at speed 10.
 			lin_trans.distance = 10.0f;

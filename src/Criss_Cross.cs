@@ -9,16 +9,16 @@ public class Criss_Cross : AbstractObstacle {
 		int scelta_2 = Random.Range(0, 2);
 		GameObject g = getRing(0);
 		
-		GameObject[] rings = new GameObject[2];
+		GameObject[] cubi = new GameObject[2];
 		int cont = 0;
 		
-		// Takes the first two inactive reserve cubes; with fewer free, rings stays partly null.
+		// Takes the first two inactive reserve cubes; with fewer free, cubi stays partly null.
 		for(int i = 0; i < numero_cubi_di_riserva; i++){
 			if(!cubi_di_riserva[i].activeSelf){
-				rings[cont] = cubi_di_riserva[i];
-				rings[cont].SetActive(true);
-				rings[cont].transform.parent = g.transform;
-				rings[cont].transform.localRotation = Quaternion.identity;
+				cubi[cont] = cubi_di_riserva[i];
+				cubi[cont].SetActive(true);
+				cubi[cont].transform.parent = g.transform;
+				cubi[cont].transform.localRotation = Quaternion.identity;
 				cont = cont + 1;
 				if(cont == 2) break;
 			}
@@ -26,14 +26,14 @@ public class Criss_Cross : AbstractObstacle {
 
 		// k is -1 or 1, placing the cubes at opposite corners (5, 5k) and (-5, -5k).
 		int k = scelta * 2 - 1;
-		rings[0].transform.localPosition = new Vector3(5, 5 * k, 0);
-		rings[1].transform.localPosition = new Vector3(-5, -5 * k, 0);
+		cubi[0].transform.localPosition = new Vector3(5, 5 * k, 0);
+		cubi[1].transform.localPosition = new Vector3(-5, -5 * k, 0);
 		
 		LinearTranslation[] lin = new LinearTranslation[2];
 		
 		for(int i = 0; i < 2; i++){
-			rings[i].AddComponent<LinearTranslation>();
-			lin[i] = rings[i].GetComponent<LinearTranslation>();
+			cubi[i].AddComponent<LinearTranslation>();
+			lin[i] = cubi[i].GetComponent<LinearTranslation>();
 			lin[i].distance = 10.0f;
 			lin[i].speed = 20.0f;
 			lin[i].setup(11);

@@ -13,20 +13,20 @@ public class Croce : AbstractObstacle {
 		// Two rings are used: 4 slots back and 1 slot back in the buffer.
 		int indice = (Global.array_index + 18) % 23;
 		
-		GameObject[] rings = new GameObject[4];
+		GameObject[] cubi = new GameObject[4];
 		Global.rings[indice].GetComponent<Ring>().reset_children_positions();
 		// Children 0-7 are two per side in order down, left, up, right, so scelta + 2 steps to the
 		// next side.
-		rings[0] = Global.rings[indice].transform.GetChild(scelta).gameObject;
-		rings[2] = Global.rings[indice].transform.GetChild(scelta + 4).gameObject;
+		cubi[0] = Global.rings[indice].transform.GetChild(scelta).gameObject;
+		cubi[2] = Global.rings[indice].transform.GetChild(scelta + 4).gameObject;
 		indice = (Global.array_index + 22) % 23;
 		Global.rings[indice].GetComponent<Ring>().reset_children_positions();
-		rings[1] = Global.rings[indice].transform.GetChild(scelta + 2).gameObject;
-		rings[3] = Global.rings[indice].transform.GetChild(scelta + 6).gameObject;
+		cubi[1] = Global.rings[indice].transform.GetChild(scelta + 2).gameObject;
+		cubi[3] = Global.rings[indice].transform.GetChild(scelta + 6).gameObject;
 		
 		for(int i = 0; i < 4; i++){
-			rings[i].AddComponent<LinearTranslation>();
-			LinearTranslation lin_trans = rings[i].GetComponent<LinearTranslation>();
+			cubi[i].AddComponent<LinearTranslation>();
+			LinearTranslation lin_trans = cubi[i].GetComponent<LinearTranslation>();
 			if(scelta <= 1) lin_trans.direction = Vector3.down;
 			else if(scelta <= 3) lin_trans.direction = Vector3.left;
 			else if(scelta <= 5) lin_trans.direction = Vector3.up;

@@ -9,19 +9,19 @@ public class GradinoAngolo : AbstractObstacle {
 
 	public override void invoke () {
 
-		// Takes the first inactive reserve cube; if none is free, anello stays null.
+		// Takes the first inactive reserve cube; if none is free, cubo stays null.
 		int scelta = Random.Range(0, 4);
-		GameObject anello = null;
+		GameObject cubo = null;
 		for(int i = 0; i < numero_cubi_di_riserva; i++){
 			if(!cubi_di_riserva[i].activeSelf){
-				anello = cubi_di_riserva[i];
+				cubo = cubi_di_riserva[i];
 				break;
 			}
 		}
 			
 		GameObject g = getRing(0);
-		anello.SetActive(true);
-		anello.transform.parent = g.transform;
+		cubo.SetActive(true);
+		cubo.transform.parent = g.transform;
 		Vector3 direzione = Vector3.zero;
 		switch(scelta){
 		case(0):
@@ -39,7 +39,7 @@ public class GradinoAngolo : AbstractObstacle {
 		}
 		// The extra cube sits 15 units opposite the diagonal shift, so after the ring moves 10
 		// along it the cube fills the uncovered corner.
-		anello.transform.localPosition = new Vector3(-direzione.x * 15, -direzione.y * 15, 0);
+		cubo.transform.localPosition = new Vector3(-direzione.x * 15, -direzione.y * 15, 0);
 		g.transform.localPosition = g.transform.localPosition + direzione * 10.0f;
 	}
 }

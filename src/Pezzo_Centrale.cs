@@ -5,21 +5,21 @@ public class Pezzo_Centrale : AbstractObstacle {
 	public override void invoke () {
 	
 		int scelta = Random.Range(0, 4);
-		GameObject anello = null;
+		GameObject cubo = null;
 		// Uses the first inactive reserve cube, centred on the newest ring.
 		for(int i = 0; i < numero_cubi_di_riserva; i++){
 			if(!cubi_di_riserva[i].activeSelf){
-				anello = cubi_di_riserva[i];
+				cubo = cubi_di_riserva[i];
 				break;
 			}
 		}
 		
-		anello.SetActive(true);
-		anello.transform.parent = getRing(0).transform;
-		anello.transform.localRotation = Quaternion.identity;
-		anello.transform.localPosition = Vector3.zero;
-		anello.AddComponent<LinearTranslation>();
-		LinearTranslation lin_trans = anello.GetComponent<LinearTranslation>();
+		cubo.SetActive(true);
+		cubo.transform.parent = getRing(0).transform;
+		cubo.transform.localRotation = Quaternion.identity;
+		cubo.transform.localPosition = Vector3.zero;
+		cubo.AddComponent<LinearTranslation>();
+		LinearTranslation lin_trans = cubo.GetComponent<LinearTranslation>();
 		Vector3 direzione = Vector3.zero;
 		switch(scelta){
 		case(0):
@@ -42,8 +42,8 @@ public class Pezzo_Centrale : AbstractObstacle {
 		lin_trans.speed = 20.0f;
 		lin_trans.setup(13);
 		
-		anello.AddComponent<AdditionalRotation>();
-		AdditionalRotation add_rot = anello.GetComponent<AdditionalRotation>();
+		cubo.AddComponent<AdditionalRotation>();
+		AdditionalRotation add_rot = cubo.GetComponent<AdditionalRotation>();
 		add_rot.activate();
 	}
 }

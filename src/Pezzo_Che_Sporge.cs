@@ -15,10 +15,10 @@ public class Pezzo_Che_Sporge : AbstractObstacle {
 		
 		g.GetComponent<Ring>().reset_children_positions();
 		
-		GameObject ring = g.transform.GetChild(scelta).gameObject;
+		GameObject cubo = g.transform.GetChild(scelta).gameObject;
 		
-		ring.AddComponent<LinearTranslation>();
-		LinearTranslation lin_trans = ring.GetComponent<LinearTranslation>();
+		cubo.AddComponent<LinearTranslation>();
+		LinearTranslation lin_trans = cubo.GetComponent<LinearTranslation>();
 		// Children 0-1 are the down side, 2-3 left, 4-5 up, 6-7 right; the chosen cube slides
 		// outward 10 units.
 		if(scelta <= 1)

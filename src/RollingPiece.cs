@@ -17,21 +17,21 @@ public class RollingPiece : AbstractObstacle {
 		Rolling roll = corpo.GetComponent<Rolling>();
 		roll.setup(5);
 		
-		GameObject[] rings = new GameObject[2];
+		GameObject[] cubi = new GameObject[2];
 		int cont = 0;
 		
 		// Takes the first two inactive reserve cubes as children of the rolling body.
 		for(int i = 0; i < numero_cubi_di_riserva; i++){
 			if(!cubi_di_riserva[i].activeSelf){
-				rings[cont] = cubi_di_riserva[i];
-				rings[cont].SetActive(true);
-				rings[cont].transform.parent = corpo.transform;
+				cubi[cont] = cubi_di_riserva[i];
+				cubi[cont].SetActive(true);
+				cubi[cont].transform.parent = corpo.transform;
 				cont = cont + 1;
 				if(cont == 2) break;
 			}
 		}
 
-		rings[0].transform.localPosition = new Vector3(-5, 5, 5);
-		rings[1].transform.localPosition = new Vector3(5, 5, 5);
+		cubi[0].transform.localPosition = new Vector3(-5, 5, 5);
+		cubi[1].transform.localPosition = new Vector3(5, 5, 5);
 	}
 }

@@ -28,7 +28,7 @@ public class Rotatore: AbstractObstacle {
 		}
 
 		// 2 * x - 1 gives either -1 or 1 at random
-		short verso = (short) ( ((short) Random.Range(0 , 2) ) *2 - 1)  ;
+		short verso = (short) (Random.Range(0 , 2) * 2 - 1) ;
 
 		short direction = (short) Random.Range(0 , 4) ;
 

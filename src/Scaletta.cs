@@ -9,7 +9,7 @@ public class Scaletta: AbstractObstacle {
 	}
 
 	public override void invoke() {		
-		GameObject[] temp = new GameObject[2];
+		GameObject[] cubi = new GameObject[2];
 
 		// choose a random direction
 		int direzione = Random.Range(0 , 4) ;
@@ -24,26 +24,26 @@ public class Scaletta: AbstractObstacle {
 			for(int j = 0 ; j < 2 ; j++) {
 				// Children 2*direzione and 2*direzione+1 are the pair on one side, e.g. direzione
 				// 2 picks children 4 and 5.
-				temp[j] = temp_ring.transform.GetChild(j + 2 * direzione).gameObject ;
-				temp[j].AddComponent<LinearTranslation>(); 
-				LinearTranslation r = temp[j].GetComponent<LinearTranslation>() ;
+				cubi[j] = temp_ring.transform.GetChild(j + 2 * direzione).gameObject ;
+				cubi[j].AddComponent<LinearTranslation>(); 
+				LinearTranslation lin_trans = cubi[j].GetComponent<LinearTranslation>() ;
 				
 				if(direzione == 0) {
-					r.direction = Vector3.down ;
+					lin_trans.direction = Vector3.down ;
 				} else if(direzione == 1) {
-					r.direction = Vector3.left ;
+					lin_trans.direction = Vector3.left ;
 				} else if(direzione == 2) {
-					r.direction = Vector3.up ;
+					lin_trans.direction = Vector3.up ;
 				} else {
-					r.direction = Vector3.right ;
+					lin_trans.direction = Vector3.right ;
 				}
 				
 				// Ring 1 (i=0) moves 5 at speed 5, ring 0 (i=1) moves 10 at speed 10, giving two
 				// steps.
-				r.distance = 10f * (i + 1) / 2f ;
-				r.speed = 10f * (i + 1) / 2f;
+				lin_trans.distance = 10f * (i + 1) / 2f ;
+				lin_trans.speed = 10f * (i + 1) / 2f;
 
-				r.setup(10);
+				lin_trans.setup(10);
 			}
 		}
 	}

@@ -13,25 +13,25 @@ public class ZigZagPiece: AbstractObstacle {
 
 		GameObject temp_ring = getRing(0) ;
 
-		GameObject temp = null ;
-		ZigZag temp2 = null ;
+		GameObject cubo = null ;
+		ZigZag zig_zag = null ;
 
-		// Only the first inactive reserve cube is used; if none is free, temp and temp2 stay null
+		// Only the first inactive reserve cube is used; if none is free, cubo and zig_zag stay null
 		// and the switch below throws.
 		for(int i = 0 ;  i < numero_cubi_di_riserva ; i++) {
 			if(!cubi_di_riserva[i].activeSelf) {
-				temp = cubi_di_riserva[i] ;
+				cubo = cubi_di_riserva[i] ;
 				
-				temp.SetActive(true) ;
-				temp.transform.parent = temp_ring.transform ;
+				cubo.SetActive(true) ;
+				cubo.transform.parent = temp_ring.transform ;
 				// Clears any rotation left from an earlier use so the local direction vectors
 				// match the ring's axes.
-				temp.transform.localRotation = Quaternion.identity ;
-				temp.AddComponent<ZigZag>() ;
-				temp2 = temp.GetComponent<ZigZag>() ;
-				temp2.distance = 10;
-				temp2.speed = 50;
-				temp2.setup(9) ;
+				cubo.transform.localRotation = Quaternion.identity ;
+				cubo.AddComponent<ZigZag>() ;
+				zig_zag = cubo.GetComponent<ZigZag>() ;
+				zig_zag.distance = 10;
+				zig_zag.speed = 50;
+				zig_zag.setup(9) ;
 				break ;
 			}
 		}
@@ -40,23 +40,23 @@ public class ZigZagPiece: AbstractObstacle {
 			case 0:
 				// The corner's signs choose the allowed moves: from (5,5) the cube can go down or
 				// left, staying inside the tunnel.
-				temp.transform.localPosition = new Vector3(5 , 5 , -10 ) ;
-				temp2.direction = ( verso == 0 ? Vector3.down : temp2.direction = Vector3.left);
+				cubo.transform.localPosition = new Vector3(5 , 5 , -10 ) ;
+				zig_zag.direction = verso == 0 ? Vector3.down : Vector3.left;
 				break ;
 			
 			case 1: 
-				temp.transform.localPosition = new Vector3(-5 , 5 , -10) ;
-				temp2.direction = ( verso == 0 ? Vector3.down : temp2.direction = Vector3.right) ;
+				cubo.transform.localPosition = new Vector3(-5 , 5 , -10) ;
+				zig_zag.direction = verso == 0 ? Vector3.down : Vector3.right ;
 			break ;
 			
 			case 2: 
-				temp.transform.localPosition = new Vector3(5 , -5 , -10) ;
-				temp2.direction = ( verso == 0 ? Vector3.up : temp2.direction = Vector3.left) ;
+				cubo.transform.localPosition = new Vector3(5 , -5 , -10) ;
+				zig_zag.direction = verso == 0 ? Vector3.up : Vector3.left ;
 				break ;
 				
 			case 3: 
-				temp.transform.localPosition = new Vector3(-5 , -5 , -10) ;
-				temp2.direction = ( verso == 0 ? Vector3.up : temp2.direction = Vector3.right) ;
+				cubo.transform.localPosition = new Vector3(-5 , -5 , -10) ;
+				zig_zag.direction = verso == 0 ? Vector3.up : Vector3.right ;
 				break ;
 		}	
 	}
