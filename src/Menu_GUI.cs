@@ -835,25 +835,25 @@ public class Menu_GUI : MonoBehaviour
       temp_volume = AudioManager.GetSongVolume();
     }
     int starting_speed = 0;
-    int starting_fow = 0;
+    int starting_fov = 0;
     // Normal and hyper modes start faster and with a wider view on the web build.
     if (Global.current_track == TRACK.SUPERLUMINAL || Global.current_track == TRACK.MAELSTROM)
     {
       if (Global.hyper_mode)
       {
         starting_speed = Global.web ? 105 : 80;
-        starting_fow = 130;
+        starting_fov = 130;
       }
       else
       {
         starting_speed = Global.web ? 85 : 67;
-        starting_fow = 100;
+        starting_fov = 100;
       }
     }
     else if ((int)Global.current_track == 0)
     {
       starting_speed = Global.web ? 45 : 45;
-      starting_fow = 85;
+      starting_fov = 85;
     }
     float total = 0;
     do
@@ -867,7 +867,7 @@ public class Menu_GUI : MonoBehaviour
       }
       Move.speed = Mathf.Lerp(5, starting_speed, total);
       Global.changeFullColor(Color.Lerp(original, target, total));
-      player_camera.fieldOfView = Mathf.Lerp(60, starting_fow, total);
+      player_camera.fieldOfView = Mathf.Lerp(60, starting_fov, total);
       // The song fades only when the caller asked for a fade; otherwise temp_volume stays 0 and
       // the volume is held at zero.
       AudioManager.SetSongVolume(Mathf.Lerp(temp_volume, 0, total));

@@ -8,13 +8,13 @@ using UnityEngine;
 public static class SecurePlayerPrefs {
     const string PASSWORD = "PLACEHOLDER_PASSWORD";
     const string KEY = "Audio_Level";
-    const int number_of_fileds = 15 ;
+    const int number_of_fields = 15 ;
 
     static DESEncryption desEncryption;
 
     static char[] separator = new char[] { '_' };
 
-    static int[] current_values = new int[number_of_fileds] ;
+    static int[] current_values = new int[number_of_fields] ;
 
     public static void Init ()
     {
@@ -22,7 +22,7 @@ public static class SecurePlayerPrefs {
 
         if(!PlayerPrefs.HasKey (KEY)) {
             // Default record with exactly 15 fields, field 0 and field 6 set to 1. It must keep
-            // matching number_of_fileds or OpenChannel will fail to parse it.
+            // matching number_of_fields or OpenChannel will fail to parse it.
             string encrypted = desEncryption.Encrypt("1_0_0_0_0_0_1_0_0_0_0_0_0_0_0", PASSWORD);
             PlayerPrefs.SetString(KEY , encrypted) ;
             PlayerPrefs.Save() ;
@@ -33,16 +33,16 @@ public static class SecurePlayerPrefs {
 
 
     public static void OpenChannel() {
-        string volume = PlayerPrefs.GetString(KEY);
+        string encrypted = PlayerPrefs.GetString(KEY);
 
         string buffer ;
         // The return value is ignored; if decryption fails the split and int.Parse below work on
         // whatever ends up in buffer.
-        desEncryption.TryDecrypt(volume , PASSWORD , out buffer);
+        desEncryption.TryDecrypt(encrypted , PASSWORD , out buffer);
 
         string[] bufferItems = buffer.Split (separator);
         
-        for(int i = 0 ; i < number_of_fileds ; i++) {
+        for(int i = 0 ; i < number_of_fields ; i++) {
             // Expects at least 15 numeric fields; fewer fields or a non-number throws.
             current_values[i] = int.Parse(bufferItems[i]) ;
         }
@@ -54,7 +54,7 @@ public static class SecurePlayerPrefs {
     public static void WriteChannel() {
         string buffer = current_values[0].ToString();
 
-        for(int i = 1 ; i < number_of_fileds ; i++) {
+        for(int i = 1 ; i < number_of_fields ; i++) {
             buffer = buffer + "_" + current_values[i] ;
         }
 

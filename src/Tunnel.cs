@@ -64,7 +64,7 @@ public class Tunnel : MonoBehaviour {
     /// <summary>
     /// Rotation delay for each obstacle index. Only indices 4 and 8 are nonzero.
     /// </summary>
-    private int[] rot_dalays = new int[] { 0, 0, 0, 0, 2, 0, 0, 0, 2 };
+    private int[] rot_delays = new int[] { 0, 0, 0, 0, 2, 0, 0, 0, 2 };
     /// <summary>
     /// Extra spacing added on PRACTICE, indexed by the next obstacle.
     /// </summary>
@@ -143,14 +143,14 @@ public class Tunnel : MonoBehaviour {
                     int rand = Random.Range(0, 3);
                     if (rand == 0) {
                         if (Random.Range(0, 5) == 0 && Global.tunnelRotation.canMaelstromGo()) {
-                            Global.tunnelRotation.maelstrom(rot_dalays[temp_i]);
+                            Global.tunnelRotation.maelstrom(rot_delays[temp_i]);
                             // The rotation uses the spawned obstacle's delay, while the extra wait
                             // uses the next one's. With next index 8 this adds 8+2*2=12.
-                            Global.after_delay += 8 + (rot_dalays [pending_animation] * 2);
+                            Global.after_delay += 8 + (rot_delays [pending_animation] * 2);
                             Debug.Log(Global.after_delay);
                         } else {
-                            Global.tunnelRotation.addRotationInQueue (rot_dalays [temp_i]);
-                            Global.after_delay += 3 + (rot_dalays [pending_animation] * 2);
+                            Global.tunnelRotation.addRotationInQueue (rot_delays [temp_i]);
+                            Global.after_delay += 3 + (rot_delays [pending_animation] * 2);
                         }
                     }
                 } else if (Global.current_track == TRACK.PRACTICE)
