@@ -749,7 +749,7 @@ public class Menu_GUI : MonoBehaviour
       }
       score_menu.guiText.text = "SCORE: " + punteggio;
     }
-    else if ((int)Global.current_track == 0)
+    else if (Global.current_track == TRACK.PRACTICE)
     {
       score_menu.guiText.text = "PRACTICE SESSION";
       avviso.guiText.text = "COMPLETED";
@@ -758,7 +758,7 @@ public class Menu_GUI : MonoBehaviour
 
   public static void AddScore()
   {
-    if ((int)Global.current_track != 0)
+    if (Global.current_track != TRACK.PRACTICE)
     {
 
       // The score is capped at 5000.
@@ -815,7 +815,7 @@ public class Menu_GUI : MonoBehaviour
       active_gui_score(true);
       target = TunnelRotation.randomColor();
     }
-    else if ((int)Global.current_track == 0)
+    else if (Global.current_track == TRACK.PRACTICE)
     {
       active_gui_score(false);
       target = Color.cyan;
@@ -850,7 +850,7 @@ public class Menu_GUI : MonoBehaviour
         starting_fov = 100;
       }
     }
-    else if ((int)Global.current_track == 0)
+    else if (Global.current_track == TRACK.PRACTICE)
     {
       starting_speed = Global.web ? 45 : 45;
       starting_fov = 85;
@@ -907,8 +907,8 @@ public class Menu_GUI : MonoBehaviour
       {
         // The red best bar is laid under the green score bar so the player sees how far is left to
         // the record.
-        bar_best.pixelInset = new Rect(bar_x, bar_y, (float)(bar_w * SecurePlayerPrefs.GetInt(whichScore)), bar_h);
-        bar_score.pixelInset = new Rect(bar_x, bar_y, (float)0, bar_h);
+        bar_best.pixelInset = new Rect(bar_x, bar_y, bar_w * SecurePlayerPrefs.GetInt(whichScore), bar_h);
+        bar_score.pixelInset = new Rect(bar_x, bar_y, 0, bar_h);
       }
     }
     else if (SecurePlayerPrefs.GetInt(Keys.bar) == 1)

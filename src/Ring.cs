@@ -15,8 +15,8 @@ public class Ring : MonoBehaviour {
 	private bool cubes_ok = true ;
 	
 	void Start () {
-		tunnel = GameObject.Find("Tunnel") as GameObject;
-		Player = GameObject.Find("Main Camera") as GameObject;
+		tunnel = GameObject.Find("Tunnel");
+		Player = GameObject.Find("Main Camera");
 		transform.parent = tunnel.transform;
 
 		for(int i = 0 ; i < 9 ; i++) {
@@ -82,30 +82,30 @@ public class Ring : MonoBehaviour {
 							// Colour runs through a ramp in steps of 150 points, e.g. score 75 is
 							// halfway between red and yellow. From 900 points on the colour is
 							// left unchanged.
-							temp_color = Color.Lerp(Color.red , Color.yellow , ((float) Menu_GUI.punteggio / 150f) );
+							temp_color = Color.Lerp(Color.red , Color.yellow , (Menu_GUI.punteggio / 150f) );
 							Global.changeColor(temp_color) ;
 							Menu_GUI.score.guiText.color = temp_color ;
 						} else if(Menu_GUI.punteggio >= 150 && Menu_GUI.punteggio < 300) {
-							temp_color = Color.Lerp(Color.yellow , Color.green , ((float) Menu_GUI.punteggio - 150f ) / 150f );
+							temp_color = Color.Lerp(Color.yellow , Color.green , (Menu_GUI.punteggio - 150f ) / 150f );
 							Global.changeColor(temp_color) ;
 							Menu_GUI.score.guiText.color = temp_color ;
 						} else if(Menu_GUI.punteggio >= 300 && Menu_GUI.punteggio < 450) {
-							temp_color = Color.Lerp(Color.green , Color.cyan , ( (float) Menu_GUI.punteggio - 300f ) / 150f );
+							temp_color = Color.Lerp(Color.green , Color.cyan , ( Menu_GUI.punteggio - 300f ) / 150f );
 							Global.changeColor(temp_color) ;
 							Menu_GUI.score.guiText.color = temp_color ;
 						} else if(Menu_GUI.punteggio >= 450 && Menu_GUI.punteggio < 600) {
-							temp_color = Color.Lerp(Color.cyan , Color.blue , ( (float) Menu_GUI.punteggio - 450f ) / 150f );
+							temp_color = Color.Lerp(Color.cyan , Color.blue , ( Menu_GUI.punteggio - 450f ) / 150f );
 							Global.changeColor(temp_color) ;
 							Menu_GUI.score.guiText.color = temp_color ;
 						} else if(Menu_GUI.punteggio >= 600 && Menu_GUI.punteggio < 750) {
-							temp_color = Color.Lerp(Color.blue , Color.magenta , ( (float) Menu_GUI.punteggio - 600f ) / 150f );
+							temp_color = Color.Lerp(Color.blue , Color.magenta , ( Menu_GUI.punteggio - 600f ) / 150f );
 							Global.changeColor(temp_color) ;
 							Menu_GUI.score.guiText.color = temp_color ;
 						} else if(Menu_GUI.punteggio >= 750 && Menu_GUI.punteggio < 900) {							
-							temp_color = Color.Lerp(Color.magenta , Color.black , (((float) Menu_GUI.punteggio - 750f ) / 150f)  );
+							temp_color = Color.Lerp(Color.magenta , Color.black , ((Menu_GUI.punteggio - 750f ) / 150f)  );
 							// In the last band the tunnel fades to black while the score text
 							// fades to white so it stays readable.
-							Color temp2 = Color.Lerp(Color.magenta , Color.white , ( (float) Menu_GUI.punteggio - 750f ) / 150f );
+							Color temp2 = Color.Lerp(Color.magenta , Color.white , ( Menu_GUI.punteggio - 750f ) / 150f );
 							Global.changeColor(temp_color) ;
 							Menu_GUI.score.guiText.color = temp2 ;
 						}
@@ -163,7 +163,7 @@ public class Ring : MonoBehaviour {
             child.gameObject.SetActive(false) ;
     	}
 		
-		((GameObject)figli[8].gameObject).SetActive(true) ;
+		figli[8].gameObject.SetActive(true) ;
 	}
 		
 	/// <summary>
@@ -172,10 +172,10 @@ public class Ring : MonoBehaviour {
 	/// </summary>
 	public void reset_children_positions() {
 		for(int i = 0 ; i < 8 ; i++) {
-			((GameObject)figli[i].gameObject).SetActive(true) ;
+			figli[i].gameObject.SetActive(true) ;
     	}
 		
-		((GameObject)figli[8].gameObject).SetActive(false) ;
+		figli[8].gameObject.SetActive(false) ;
 		
 		if(!cubes_ok) {
 			figli[0].localPosition = new Vector3(-5 , 15 , 0) ;

@@ -65,7 +65,7 @@ public class Settings_GUI : MonoBehaviour {
 		loading = false;
 		locked = false ;
         // Font sizes scale with a 500-pixel-wide reference, e.g. a 1000-pixel screen doubles them.
-        font_ratio = (float) Screen.width / 500f ;
+        font_ratio = Screen.width / 500f ;
 		
 		small_string = getString(20) ;
 		large_string = getString(40) ;
@@ -82,38 +82,38 @@ public class Settings_GUI : MonoBehaviour {
 		bar = SecurePlayerPrefs.GetInt(Keys.bar) ;
 		
 		title = GameObject.Find("Title").guiText;
-		title.richText = base.enabled ;
+		title.richText = true ;
 		title.text = large_string + " SETTINGS</size>" ;
 		title.gameObject.transform.position = new Vector2(0.5f ,  1f);
 		
 		back = GameObject.Find("Back").guiText ;
-		back.richText = base.enabled ;
+		back.richText = true ;
 		back.text = large_string + " BACK </size>" ;
 		back.gameObject.transform.position = new Vector2(0f ,  0.12f);
 		
 		option_0 = GameObject.Find("Option_0").guiText;
 		option_0.gameObject.transform.position = new Vector2(0f ,  0.74f);
-		option_0.richText = base.enabled ;
+		option_0.richText = true ;
 		option_0.text = small_string + "  SCORE</size>" ;
 		
 		option_1 = GameObject.Find("Option_1").guiText;
 		option_1.gameObject.transform.position = new Vector2(0f ,  0.6f);
-		option_1.richText = base.enabled ;
+		option_1.richText = true ;
 		option_1.text = small_string + "  VOLUME</size>" ;
 		
 		option_2 = GameObject.Find("Option_2").guiText;
 		option_2.gameObject.transform.position = new Vector2(0f ,  0.46f);
-		option_2.richText = base.enabled ;
+		option_2.richText = true ;
 		option_2.text = small_string + "  MENU COLOR</size>" ;
 		
 		option_3 = GameObject.Find("Option_3").guiText;
 		option_3.gameObject.transform.position = new Vector2(0f ,  0.32f);
-		option_3.richText = base.enabled ;
+		option_3.richText = true ;
 		option_3.text = small_string + "  DEFAULT INPUT</size>" ;
 		
 		toggle_0 = GameObject.Find("Toggle_0").guiText;
 		toggle_0.gameObject.transform.position = new Vector2(0.97f ,  0.74f);
-		toggle_0.richText = base.enabled ;
+		toggle_0.richText = true ;
 		switch(bar) {
 			case 0: toggle_0.text = small_string + "< GRAPHIC >  </size>"; break ;
 			case 1: toggle_0.text = small_string + "< NUMERIC >  </size>"; break ;
@@ -122,7 +122,7 @@ public class Settings_GUI : MonoBehaviour {
 		
 		toggle_1 = GameObject.Find("Toggle_1").guiText;
 		toggle_1.gameObject.transform.position = new Vector2(0.97f ,  0.6f);
-		toggle_1.richText = base.enabled ;
+		toggle_1.richText = true ;
 		if(volume_status) {
 			toggle_1.text = small_string + "< ON >  </size>" ;
 		} else {
@@ -131,7 +131,7 @@ public class Settings_GUI : MonoBehaviour {
 		
 		toggle_2 = GameObject.Find("Toggle_2").guiText;
 		toggle_2.gameObject.transform.position = new Vector2(0.97f ,  0.46f);
-		toggle_2.richText = base.enabled ;
+		toggle_2.richText = true ;
 		// Uses the stored colour directly; a value saved while locked is reset to 0 on leaving, so
 		// only unlocked colours are read here.
 		toggle_2.text = small_string + "< " + color_string[colore] + " >  </size>" ;
@@ -139,7 +139,7 @@ public class Settings_GUI : MonoBehaviour {
 		
 		toggle_3 = GameObject.Find("Toggle_3").guiText;
 		toggle_3.gameObject.transform.position = new Vector2(0.97f ,  0.32f);
-		toggle_3.richText = base.enabled ;
+		toggle_3.richText = true ;
 		toggle_3.text = small_string + "< " + input_string[input] + " ></size>" ;
 		
 		colora(colori[colore]) ;
@@ -212,7 +212,7 @@ public class Settings_GUI : MonoBehaviour {
 						if(Input.mousePosition.y > Screen.height * 0.37) {
 							AudioManager.PlayEffect(Effects.click);
 							
-							int temporary = 0 ;
+							int colore_mostrato = 0 ;
 							colore++ ;
 							// Cycles over the seven real colours; index 7 is only the LOCKED
 							// display entry.
@@ -222,16 +222,16 @@ public class Settings_GUI : MonoBehaviour {
 							// Colour n unlocks at best score 150*n, e.g. BLUE (4) needs 600, the
 							// same steps as the tunnel colour ramp.
 							if(best >= 150 * colore) {
-								temporary = colore ;
+								colore_mostrato = colore ;
 								locked = false;
 							} else {
-								temporary = 7 ;
+								colore_mostrato = 7 ;
 								locked = true;
 							}
 								
-							toggle_2.text = small_string + "< " + color_string[temporary] + " >  </size>" ;
+							toggle_2.text = small_string + "< " + color_string[colore_mostrato] + " >  </size>" ;
 								
-							colora(colori[temporary]) ;
+							colora(colori[colore_mostrato]) ;
 						}
 					}
 				}
